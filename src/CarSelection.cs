@@ -518,7 +518,7 @@ public class CarSelection : MonoBehaviour
 
                 else
                 {
-					Application.LoadLevel("carSelection");
+					Application.LoadLevel("Store");
 					ContinueBtnFO();
                 }
 
@@ -534,7 +534,7 @@ public class CarSelection : MonoBehaviour
                 }
 				else
                 {
-					Application.LoadLevel("carSelection");
+					Application.LoadLevel("Store");
 					ContinueBtnFO();
                 }
 
