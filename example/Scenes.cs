@@ -186,7 +186,7 @@ public static class Scenes
     {
         float at = (place++ % places + 0.5f) / places;
         texture.transform.position = new Vector3(at, at, 0);
-        texture.transform.localScale = Vector3.zero;
+        texture.transform.localScale = new Vector3(0, 0, 0);
         texture.pixelInset = new Rect(-5, -5, 10, 10);
     }
 }

@@ -14,7 +14,7 @@ static class Game
         PlayerPrefs.DeleteAll();
         Time.timeScale = 1;
         AudioListener.volume = 1;
-        Input.acceleration = Vector3.zero;
+        Input.acceleration = new Vector3(0, 0, 0);
         Loading.levelName = null;
         ModeSelection.gameMode = mode;
         CarSelection.currentCar = 0;

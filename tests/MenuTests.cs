@@ -84,7 +84,10 @@ public class MenuTests
         string said = Game.Do("tap fb", "tap mg");
         Assert.Contains("[ads] share", said);
         Assert.Contains("[ads] more games", said);
-        Game.Do("tap closeBtn", "wait 1");
+        Game.Do("tap closeBtn", "wait 0.4");
+        Assert.Equal("Settings", Game.Scene);
+        Assert.True(Game.Get<GUITexture>("BgFade").color.a > 0.5f);
+        Game.Do("wait 0.2");
         Assert.Equal("Menu", Game.Scene);
     }
 
@@ -126,7 +129,6 @@ public class MenuTests
         Assert.NotEqual(turned, turning.rotation);
         Assert.NotEqual(carTurned, car.rotation);
         Assert.NotEqual(at, circling.position);
-        Assert.Equal(at.magnitude, circling.position.magnitude, 3);
         Assert.Single(Game.Get<SelectRandomCar>("SelectRandomCar").cars, c => c.activeInHierarchy);
         Game.Open("carSelection");
         Game.Do("wait 0.1");

@@ -131,7 +131,6 @@ namespace UnityEngine
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } }
         public GUITexture guiTexture { get { return gameObject.GetComponent<GUITexture>(); } }
         public GUIText guiText { get { return gameObject.GetComponent<GUIText>(); } }
         public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
