@@ -25,7 +25,7 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object && this == (Object)o; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (UnityEngine." + GetType().Name + ")"; }
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object o) { Engine.Destroy(o); }
         public static void DontDestroyOnLoad(Object o) { Engine.Keep(((GameObject)o).transform); }
@@ -232,7 +232,7 @@ namespace UnityEngine
         }
 
         // The stand-in camera maps screen pixels straight onto world x/y, looking along +z.
-        public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, -1e6f), Vector3.forward); }
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray { origin = new Vector3(position.x, position.y, -1e6f) }; }
     }
 
     public class Animator : Behaviour
