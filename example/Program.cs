@@ -1,6 +1,7 @@
 // The example host: starts the game at the Loading scene (or at the scene named as its argument) and runs it from
 // commands typed one a line, printing the game's log and each scene that opens. Ends at the end of its input.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -11,7 +12,12 @@ public static class Program
     public static void Main(string[] args)
     {
         Console.WriteLine(usage);
-        Scenes.Start(args.Length > 0 ? args[0] : "Loading");
+        try { Scenes.Start(args.Length > 0 ? args[0] : "Loading"); }
+        catch (KeyNotFoundException)
+        {
+            Console.WriteLine("?? no scene named " + args[0]);
+            return;
+        }
         string line;
         while ((line = Console.ReadLine()) != null)
         {
