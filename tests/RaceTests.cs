@@ -79,7 +79,7 @@ public class RaceTests
     public void CameraViewsChangeTheFollowingCameraAndTheWheelsTurn()
     {
         Game.Race("endlessOneWay");
-        SmoothFollow1 follow = Camera.main.GetComponent<SmoothFollow1>();
+        SmoothFollow1 follow = Camera.main.gameObject.GetComponent<SmoothFollow1>();
         Game.Do("tap camView");
         Assert.Equal(5f, follow.distance);
         Game.Do("tap camView");

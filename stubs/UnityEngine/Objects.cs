@@ -129,13 +129,12 @@ namespace UnityEngine
     {
         public GameObject gameObject;
 
-        public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+        public override string name { get { return gameObject.name; } }
         public Transform transform { get { return gameObject.transform; } }
         public GUITexture guiTexture { get { return gameObject.GetComponent<GUITexture>(); } }
         public GUIText guiText { get { return gameObject.GetComponent<GUIText>(); } }
         public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
 
-        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
         public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
     }
 
