@@ -156,9 +156,7 @@ public class CarSelection : MonoBehaviour
 		    }   
             if (mgBtn.GetScreenRect().Contains(Input.mousePosition))
             {
-				if(ContinueBtn.color.a == 0.5f){
 				 iTween.ScaleTo(mgBtn.gameObject,iTween.Hash("x", 0.01f, "y",0.01f,   "time",0f, "delay",0,"easetype","spring"));
-				}
 			}
             if (ContinueBtn.GetScreenRect().Contains(Input.mousePosition))
             {

@@ -50,6 +50,15 @@ public class RaceTests
     }
 
     [Fact]
+    public void EachKilometreIsSavedOnce()
+    {
+        Game.Race("endlessOneWay");
+        Game.Do("hold accelerationBtn 40");
+        Assert.True(HudText.mee.kiloMeter >= 2);
+        Assert.Equal(HudText.mee.kiloMeter, PlayerPrefs.GetInt("kiloMeter"));
+    }
+
+    [Fact]
     public void ArrowButtonsAndTiltSteer()
     {
         Game.Race("endlessOneWay");
@@ -70,9 +79,13 @@ public class RaceTests
     {
         Game.Race("endlessOneWay");
         Assert.DoesNotContain("Booster Used", Game.Do("tap 747 292"));
-        Game.Do("hold accelerationBtn 50");
+        Game.Do("hold accelerationBtn 80");
         Assert.Contains("Booster Used", Game.Do("tap 747 292"));
         Assert.True(PlayerCar.mee.Boostereffect.activeInHierarchy);
+        Assert.Equal(220f, PlayerCar.mee.maxDisplaySpeed);
+        Game.Do("tap 747 292", "wait 10");
+        Assert.False(PlayerCar.mee.Boostereffect.activeInHierarchy);
+        Assert.Equal(190f, PlayerCar.mee.maxDisplaySpeed);
     }
 
     [Fact]

@@ -107,7 +107,7 @@ public class HudText : MonoBehaviour {
 		if(meter > 9)
 		{
 			kiloMeter++;
-            PlayerPrefs.SetInt("kiloMeter",PlayerPrefs.GetInt("kiloMeter")+kiloMeter);
+            PlayerPrefs.SetInt("kiloMeter",PlayerPrefs.GetInt("kiloMeter")+1);
 			meter = 0;
 		}
 		distanceGui.text			= kiloMeter.ToString() + "." + meter.ToString() + " km";
@@ -119,7 +119,7 @@ public class HudText : MonoBehaviour {
 		if(meter > 9)
 		{
 			kiloMeter++;
-            PlayerPrefs.SetInt("kiloMeter",PlayerPrefs.GetInt("kiloMeter")+kiloMeter);
+            PlayerPrefs.SetInt("kiloMeter",PlayerPrefs.GetInt("kiloMeter")+1);
 			meter = 0;
 		}
 		distanceGui.text			= kiloMeter.ToString() + "." + meter.ToString() + " km";
@@ -131,7 +131,7 @@ public class HudText : MonoBehaviour {
 		if(meter > 9)
 		{
 			kiloMeter++;
-            PlayerPrefs.SetInt("kiloMeter",PlayerPrefs.GetInt("kiloMeter")+kiloMeter);
+            PlayerPrefs.SetInt("kiloMeter",PlayerPrefs.GetInt("kiloMeter")+1);
 			meter = 0;
 		}
 		distanceGui.text			= kiloMeter.ToString() + "." + meter.ToString() + " km";

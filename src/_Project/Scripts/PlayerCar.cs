@@ -522,6 +522,7 @@ public class PlayerCar : MonoBehaviour {
                 {
                     PlayerPrefs.SetString("controllerInput", "tilt");
                 }
+                CheckForInputType();
             }
             if (brake.GetScreenRect().Contains(touch.position) && Input.GetMouseButton(i))
             {
@@ -580,7 +581,7 @@ public class PlayerCar : MonoBehaviour {
         {
             if (GUI.Button(new Rect(710, 950, 75, 75), "", boosterfill))
             {
-                if (endProgress < 0.1f)
+                if (endProgress < 0.1f && !boosterused)
                 {
                     progress = 1;
                     boosterused = true;
@@ -597,6 +598,7 @@ public class PlayerCar : MonoBehaviour {
             GUI.EndGroup();
         }
 
+        if (Event.current.type != EventType.Repaint) return;
         if (boosterused)
         {
             if (!Boostereffect.activeInHierarchy)
