@@ -43,7 +43,7 @@ public class CarSelection : MonoBehaviour
 			{
 				print ("Native Buy Popup Display");
 				MobileNativeDialog dialog = new MobileNativeDialog("Unlock All Bikes", "Do you want to Unlock All Bikes?");
-			    dialog.OnComplete += OnDialogClose1;
+			    dialog.OnComplete += OnDialogClose;
 
 				pagevisitcounter = 0;
 			}
@@ -194,7 +194,7 @@ public class CarSelection : MonoBehaviour
 		iTween.MoveTo(ContinueBtn.gameObject,iTween.Hash("y", ContinueBtnPrePos.y,   "time",0.4f, "delay",0.2,"easetype","easeOutExpo"));
 	}
 
-    void OnDialogClose1(MNDialogResult result)
+    void OnDialogClose(MNDialogResult result)
     {
         switch (result)
         {
@@ -702,17 +702,17 @@ public class CarSelection : MonoBehaviour
 
 	void resolutionIndependent()
     {
-        foreach( GUITexture GUITexture in allTextures )
+        foreach( GUITexture tex in allTextures )
         {
-			if(GUITexture.gameObject.tag!="bg")
+			if(tex.gameObject.tag!="bg")
 			{  	
-				buttoncalculations(GUITexture.pixelInset.width,GUITexture.pixelInset.height,customWidth,customHeight);
-				GUITexture.pixelInset = new Rect(-((Screen.width / ydashval) / 2), -((Screen.width / zval) / 2), Screen.width/ydashval, Screen.width /zval);
+				buttoncalculations(tex.pixelInset.width,tex.pixelInset.height,customWidth,customHeight);
+				tex.pixelInset = new Rect(-((Screen.width / ydashval) / 2), -((Screen.width / zval) / 2), Screen.width/ydashval, Screen.width /zval);
 			}
 			
 			else
 			{
-				GUITexture.pixelInset = new Rect(-Screen.width/2,-Screen.height/2,Screen.width,Screen.height);
+				tex.pixelInset = new Rect(-Screen.width/2,-Screen.height/2,Screen.width,Screen.height);
 			}
         }
 

@@ -20,7 +20,7 @@ static class Game
         CarSelection.currentCar = 0;
         Timer.isStarted = false;
         GamePause.gamePause = false;
-        mute.mute1 = false;
+        mute.muted = false;
         CarSelection.pagevisitcounter = 0;
         Scenes.Start(scene);
     }

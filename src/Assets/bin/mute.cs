@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class mute : MonoBehaviour {
 
-	public static bool mute1 =false;
+	public static bool muted =false;
 
 	public Texture2D muteTex,unMuteTex;
 
@@ -18,15 +18,15 @@ public class mute : MonoBehaviour {
 		if ( guiTexture.GetScreenRect().Contains(pos) ) {
 			iTween.ScaleTo(guiTexture.gameObject,iTween.Hash("x",0.001f,"y",0.001f,"time",0f,"delay",0,"easetype","spring"));
 
-			if(!mute1)
+			if(!muted)
 			{
 
-				mute1 =true;
+				muted =true;
 				AudioListener.volume=0;
 			}
 			else
 			{
-				mute1=false;
+				muted=false;
 				AudioListener.volume=1;
 			}
 		}
@@ -45,7 +45,7 @@ public class mute : MonoBehaviour {
 			
 		}
 
-				if(mute1)
+				if(muted)
 				{
 		
 			transform.guiTexture.texture=muteTex;

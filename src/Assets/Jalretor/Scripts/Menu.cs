@@ -76,9 +76,9 @@ public class Menu : MonoBehaviour {
 
 
 	void Update(){
-		Ray rcy =Camera.main.ScreenPointToRay(Input.mousePosition);
+		Ray ray =Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit;
-		if(Physics.Raycast(rcy,out hit)){
+		if(Physics.Raycast(ray,out hit)){
 			if(hit.collider.name=="Lb")
 			{				
 				if(Input.GetMouseButtonDown(0))
