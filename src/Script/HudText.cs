@@ -17,8 +17,6 @@ public class HudText : MonoBehaviour {
 	public int kiloMeter;
 	public int scoreUpdateTime;
 	
-	private float floatValue = 1f;
-	
 	private float displaySpeed;
 	private float metersUpdate;
 	private float decimalNum;
@@ -141,7 +139,7 @@ public class HudText : MonoBehaviour {
 	{
 		if(PlayerCar.mee.currentDisplaySpeed >= 0f && PlayerCar.mee.currentDisplaySpeed <= 50f)
 		{
-			scoreUpdateTime			= (int)floatValue;
+			scoreUpdateTime			= 1;
 		}
 		
 		if(PlayerCar.mee.currentDisplaySpeed > 50f && PlayerCar.mee.currentDisplaySpeed < 100f)
@@ -181,7 +179,7 @@ public class HudText : MonoBehaviour {
 		
 		    if(PlayerCar.mee.currentDisplaySpeed <= PlayerCar.mee.maxDisplaySpeed)
 		    {
-			    speedGui.text 				= string.Empty + Mathf.Round(PlayerCar.mee.currentDisplaySpeed) + " km/h";
+			    speedGui.text 				= Mathf.Round(PlayerCar.mee.currentDisplaySpeed) + " km/h";
 		    }
         }
 	}

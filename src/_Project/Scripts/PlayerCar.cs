@@ -96,14 +96,14 @@ public class PlayerCar : MonoBehaviour {
         isAccelarating = true;
 
         tutorialBg.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
-        rightGui.pixelInset = scaledRect(0, 0, ((GUITexture)rightGui.gameObject.guiTexture).pixelInset.width, ((GUITexture)rightGui.gameObject.guiTexture).pixelInset.height);
-        leftGui.pixelInset = scaledRect(0, 0, ((GUITexture)leftGui.gameObject.guiTexture).pixelInset.width, ((GUITexture)leftGui.gameObject.guiTexture).pixelInset.height);
-        mobileTilt.pixelInset = scaledRect(0, 0, ((GUITexture)mobileTilt.gameObject.guiTexture).pixelInset.width, ((GUITexture)mobileTilt.gameObject.guiTexture).pixelInset.height);
-        buttons.pixelInset = scaledRect(0, 0, ((GUITexture)buttons.gameObject.guiTexture).pixelInset.width, ((GUITexture)buttons.gameObject.guiTexture).pixelInset.height);
-        accelerationBtn.pixelInset = scaledRect(0, 0, ((GUITexture)accelerationBtn.gameObject.guiTexture).pixelInset.width, ((GUITexture)accelerationBtn.gameObject.guiTexture).pixelInset.height);
-        brake.pixelInset = scaledRect(0, 0, ((GUITexture)brake.gameObject.guiTexture).pixelInset.width, ((GUITexture)brake.gameObject.guiTexture).pixelInset.height);
+        rightGui.pixelInset = scaledRect(0, 0, rightGui.gameObject.guiTexture.pixelInset.width, rightGui.gameObject.guiTexture.pixelInset.height);
+        leftGui.pixelInset = scaledRect(0, 0, leftGui.gameObject.guiTexture.pixelInset.width, leftGui.gameObject.guiTexture.pixelInset.height);
+        mobileTilt.pixelInset = scaledRect(0, 0, mobileTilt.gameObject.guiTexture.pixelInset.width, mobileTilt.gameObject.guiTexture.pixelInset.height);
+        buttons.pixelInset = scaledRect(0, 0, buttons.gameObject.guiTexture.pixelInset.width, buttons.gameObject.guiTexture.pixelInset.height);
+        accelerationBtn.pixelInset = scaledRect(0, 0, accelerationBtn.gameObject.guiTexture.pixelInset.width, accelerationBtn.gameObject.guiTexture.pixelInset.height);
+        brake.pixelInset = scaledRect(0, 0, brake.gameObject.guiTexture.pixelInset.width, brake.gameObject.guiTexture.pixelInset.height);
 
-        camView.pixelInset = scaledRect(0, 0, ((GUITexture)camView.gameObject.guiTexture).pixelInset.width, ((GUITexture)camView.gameObject.guiTexture).pixelInset.height);
+        camView.pixelInset = scaledRect(0, 0, camView.gameObject.guiTexture.pixelInset.width, camView.gameObject.guiTexture.pixelInset.height);
 
         for (int i = 0; i < tutorialText.Length; i++)
         {
@@ -295,12 +295,12 @@ public class PlayerCar : MonoBehaviour {
                     ShowTutorial();
                 }
 
-                iTween.ScaleTo(((GameObject)accelerationBtn.gameObject), iTween.Hash("x", 0.02f, "y", 0.02f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+                iTween.ScaleTo(accelerationBtn.gameObject, iTween.Hash("x", 0.02f, "y", 0.02f, "time", 0.0f, "delay", 0, "easetype", "spring"));
             }
         }
         if (accelerationBtn.GetScreenRect().Contains(Input.mousePosition) && Input.GetMouseButtonDown(0))
         {
-            iTween.ScaleTo(((GameObject)accelerationBtn.gameObject), iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+            iTween.ScaleTo(accelerationBtn.gameObject, iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
         }
 
 
@@ -441,20 +441,20 @@ public class PlayerCar : MonoBehaviour {
 
             if (leftGui.GetScreenRect().Contains(touch.position) && Input.GetMouseButtonUp(i))
             {
-                iTween.ScaleTo(((GameObject)leftGui.gameObject), iTween.Hash("x", 0.01f, "y", 0.01f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+                iTween.ScaleTo(leftGui.gameObject, iTween.Hash("x", 0.01f, "y", 0.01f, "time", 0.0f, "delay", 0, "easetype", "spring"));
             }
             if (leftGui.GetScreenRect().Contains(touch.position) && Input.GetMouseButtonDown(i))
             {
-                iTween.ScaleTo(((GameObject)leftGui.gameObject), iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+                iTween.ScaleTo(leftGui.gameObject, iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
             }
 
             if (rightGui.GetScreenRect().Contains(touch.position) && Input.GetMouseButtonUp(i))
             {
-                iTween.ScaleTo(((GameObject)rightGui.gameObject), iTween.Hash("x", 0.01f, "y", 0.01f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+                iTween.ScaleTo(rightGui.gameObject, iTween.Hash("x", 0.01f, "y", 0.01f, "time", 0.0f, "delay", 0, "easetype", "spring"));
             }
             if (rightGui.GetScreenRect().Contains(touch.position) && Input.GetMouseButtonDown(i))
             {
-                iTween.ScaleTo(((GameObject)rightGui.gameObject), iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+                iTween.ScaleTo(rightGui.gameObject, iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
             }
 
             if (leftGui.GetScreenRect().Contains(touch.position) && Input.GetMouseButton(i))
@@ -489,13 +489,13 @@ public class PlayerCar : MonoBehaviour {
                         ShowTutorial();
                     }
 
-                    iTween.ScaleTo(((GameObject)accelerationBtn.gameObject), iTween.Hash("x", 0.02f, "y", 0.02f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+                    iTween.ScaleTo(accelerationBtn.gameObject, iTween.Hash("x", 0.02f, "y", 0.02f, "time", 0.0f, "delay", 0, "easetype", "spring"));
                 }
             }
 
             if (accelerationBtn.GetScreenRect().Contains(touch.position) && Input.GetMouseButtonDown(i))
             {
-                iTween.ScaleTo(((GameObject)accelerationBtn.gameObject), iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
+                iTween.ScaleTo(accelerationBtn.gameObject, iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "spring"));
             }
 
             if (camView.GetScreenRect().Contains(touch.position) && Input.GetMouseButtonDown(i))
@@ -534,7 +534,7 @@ public class PlayerCar : MonoBehaviour {
             {
                 if (IsTutorialComplete || tCount == 4)
                 {
-                    iTween.ScaleTo(((GameObject)brake.gameObject), iTween.Hash("x", 0.02f, "y", 0.02f, "time", 0.0f, "delay", 0, "easetype", "linear"));
+                    iTween.ScaleTo(brake.gameObject, iTween.Hash("x", 0.02f, "y", 0.02f, "time", 0.0f, "delay", 0, "easetype", "linear"));
 
                     if (!IsTutorialComplete)
                     {
@@ -547,7 +547,7 @@ public class PlayerCar : MonoBehaviour {
             if (brake.GetScreenRect().Contains(touch.position) && Input.GetMouseButtonDown(i))
             {
                 AudioSource.PlayClipAtPoint(skidSound, GameObject.FindWithTag("MainCamera").transform.position);
-                iTween.ScaleTo(((GameObject)brake.gameObject), iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "linear"));
+                iTween.ScaleTo(brake.gameObject, iTween.Hash("x", 0.001f, "y", 0.001f, "time", 0.0f, "delay", 0, "easetype", "linear"));
             }
 
             if (brake.GetScreenRect().Contains(touch.position) && Input.GetMouseButton(i))
@@ -899,12 +899,12 @@ public class PlayerCar : MonoBehaviour {
 
     void overTakePopup()
     {
-        iTween.MoveTo(((GameObject)otTexture.gameObject), iTween.Hash("x", (0f), "time", 0.5f, "delay", 0, "easetype", "spring"));
+        iTween.MoveTo(otTexture.gameObject, iTween.Hash("x", 0f, "time", 0.5f, "delay", 0, "easetype", "spring"));
     }
     void overTakeBackPopup()
     {
 
-        iTween.MoveTo(((GameObject)otTexture.gameObject), iTween.Hash("x", (-0.5f), "time", 0.5f, "delay", 0, "easetype", "spring"));
+        iTween.MoveTo(otTexture.gameObject, iTween.Hash("x", -0.5f, "time", 0.5f, "delay", 0, "easetype", "spring"));
     }
 
     void OnTriggerEnter(Collider other)
@@ -926,8 +926,7 @@ public class PlayerCar : MonoBehaviour {
 
                     HudText.mee.OverTextGui.text = HudText.mee.overTakes.ToString();
 
-                    GameObject over =
-                    (GameObject)Instantiate(Resources.Load("OTPopUp"), other.transform.position,
+                    Instantiate(Resources.Load("OTPopUp"), other.transform.position,
                             Quaternion.AngleAxis(180, new Vector3(0, 0, 0)));
                 }
             }
