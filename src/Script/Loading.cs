@@ -60,7 +60,7 @@ public class Loading : MonoBehaviour
         if (LoadingBar[0] == null) {
             return;
         }
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(Screen.width/800f,Screen.height/1280f,1f));
+        GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.identity, new Vector3(Screen.width/customWidth,Screen.height/customHeight,1f));
         GUI.DrawTexture(new Rect(80, 890, 650, 80), LoadingBar[0]);
         GUI.BeginGroup(new Rect(80, 888, 650*progress, 80));
         GUI.DrawTexture(new Rect(0f, 0f, 650, 80), LoadingBar[1]);

@@ -91,7 +91,7 @@ public class PlayerCar : MonoBehaviour {
         mee = this;
         Input.multiTouchEnabled = true;
 
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         isAccelarating = true;
 
